@@ -60,7 +60,7 @@ using System.Collections;
 					return result;
 			}
 
-			public void PlaySFXAudioClip (AudioClipItem audioClipItem, bool isLoop)
+			public void PlaySFXAudioClip (AudioClipItem audioClipItem, bool isLoop = false)
 			{
 					AudioClip audioClip = GetAudioClipToPlay (audioClipItem);
 		

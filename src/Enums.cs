@@ -22,6 +22,13 @@ public enum UIScreenResolution {
 	FreeAspect = 10
 }
 
+/// <summary>
+/// Passed to the asset manager as its number of atlases; the game scene has one.
+/// </summary>
+public enum UIScreenPriority {
+	High = 1
+}
+
 public enum ScreenFont {
 	PropellerHead60 = 1,
 	PropellerHead86 = 2
@@ -33,6 +40,14 @@ public enum AudioClipItem {
 	Die,
 	Hit,
 	Point
+}
+
+/// <summary>
+/// Compared with Obstacle.Direction; an up-going pillar is flipped.
+/// </summary>
+public enum ObstacleDirection {
+	Down = 0,
+	Up = 1
 }
 
 public enum PixelPerfectState {

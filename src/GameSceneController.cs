@@ -39,7 +39,7 @@ public class GameSceneController : MonoBehaviour {
 	/// unhandled.
 	/// </summary>
 	private void Start() {
-		_assetManager.LoadAssetsForScreen(UIScreen.GameScene, UIScreenPriority.High);
+		_assetManager.LoadAssetsForScreen(UIScreen.GameScene, (int) UIScreenPriority.High);
 
 		if (MainMenuController != null) {
 			MainMenuController.PlaySelected += MainMenuController_PlaySelected;

@@ -161,8 +161,8 @@ public class ScreenAssetManager : MonoBehaviour
 				for (int i = 1; i <= 2; i++) {
 						ScreenFont currentFont = (ScreenFont)i;
 						string referenceFontName = currentFont + "ReferenceFont";
-						string fontName = currentFont + resolutionToUse + "Font";
-						string atlasName = currentFont + resolutionToUse + "Atlas";
+						string fontName = currentFont.ToString () + resolutionToUse + "Font";
+						string atlasName = currentFont.ToString () + resolutionToUse + "Atlas";
 			
 						GameObject fontPrefab = (GameObject)Resources.Load (referenceFontName, typeof(GameObject));						
 						UIFont referenceFont = (UIFont)fontPrefab.GetComponent (typeof(UIFont));
