@@ -7,6 +7,7 @@ public class AppController : MonoBehaviour
 		GameSettings _gameSettings;
 		static AppController _sharedInstance;
 		public OnlineGameManager OnlineGameManager;
+		public SplashSceneController SplashSceneController;
 	
 		public GameState GameState {
 			get {
@@ -40,6 +41,18 @@ public class AppController : MonoBehaviour
 				// without a touch.
 				Screen.sleepTimeout = SleepTimeout.NeverSleep;
 				OnlineGameManager.Authenticate ();
+
+				if (SplashSceneController != null) {
+						SplashSceneController.SceneDismissed += SplashSceneController_SceneDismissed;
+				}
+		}
+
+		/// <summary>
+		/// The Scene values are the build indices of the levels.
+		/// </summary>
+		void SplashSceneController_SceneDismissed (object sender, SceneNavigationEventArgs args)
+		{
+				Application.LoadLevel ((int)args.ToScene);
 		}
 		
 		public static AppController GetSharedInstance()
