@@ -1,0 +1,98 @@
+using System;
+using System.IO;
+using System.Linq;
+using com.jaldemex.PropellerHead;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Runs the program as the start does, on the example's levels, with a device data folder of its
+/// own.
+/// </summary>
+public static class Play {
+	public static string DataFolder;
+
+	/// <summary>
+	/// Loads level 1 on a fresh engine and runs until the menu of level 2 has faded in.
+	/// </summary>
+	public static void StartGame(int width = 1024, int height = 768, string dataFolder = null) {
+		Engine.Reset();
+		Screen.width = width;
+		Screen.height = height;
+		DataFolder = dataFolder ?? Directory.CreateTempSubdirectory("PropellerHead").FullName;
+		DataAccessHelper.DataFolder = DataFolder;
+		Engine.LevelBuilder = Levels.Build;
+		Application.LoadLevel(1);
+		Engine.Run(1.5f);
+	}
+
+	/// <summary>
+	/// From the menu: Play, the fade, then the first tap that starts the round.
+	/// </summary>
+	public static void StartRound() {
+		Find<MainMenuController>().PlayButtonSelected();
+		Engine.Run(1f);
+		Tap();
+	}
+
+	public static void Tap() {
+		Engine.Tap();
+		Engine.Run(2 * Engine.FrameTime);
+	}
+
+	public static T Find<T>() where T : Component {
+		return Find<T>(typeof(T).Name);
+	}
+
+	public static T Find<T>(string name) where T : Component {
+		return GameObject.Find(name).GetComponent<T>();
+	}
+
+	/// <summary>
+	/// What the program prints while the action runs.
+	/// </summary>
+	public static string Output(Action action) {
+		TextWriter console = Console.Out;
+		StringWriter output = new StringWriter();
+		Console.SetOut(output);
+		try {
+			action();
+		} finally {
+			Console.SetOut(console);
+		}
+		return output.ToString();
+	}
+
+	/// <summary>
+	/// Runs frames until the condition holds, failing after the given game time.
+	/// </summary>
+	public static void RunUntil(Func<bool> condition, float seconds = 10f) {
+		for (float waited = 0f; !condition(); waited += Engine.FrameTime) {
+			Assert.True(waited < seconds, "timed out");
+			Engine.Frame();
+		}
+	}
+
+	/// <summary>
+	/// The pillars of the pair nearest to the head that have not passed it, upper one first.
+	/// </summary>
+	public static Obstacle[] NextPair() {
+		float headX = GameObject.Find("PropellerHead").transform.position.x;
+		return Find<ObstaclePool>("ObstacleController").GetCurrentObstacles().Select(pillar => pillar.GetComponent<Obstacle>())
+			.Where(pillar => pillar.transform.position.x > headX - 1f).OrderBy(pillar => pillar.transform.position.x)
+			.Take(2).OrderByDescending(pillar => pillar.transform.position.y).ToArray();
+	}
+
+	/// <summary>
+	/// Holds the head at that height, frame by frame, until the condition holds.
+	/// </summary>
+	public static void HoldHeadUntil(Func<float> height, Func<bool> condition) {
+		Transform head = GameObject.Find("PropellerHead").transform;
+		RunUntil(delegate {
+			head.position = new Vector3(head.position.x, height(), 0f);
+			return condition();
+		});
+	}
+}
