@@ -63,12 +63,13 @@ public class ObstacleController : MonoBehaviour {
 				_lastObstacleInitializedTime = _currentTime;
 
 				// Each cycle narrows the gap by 0.1 until it reaches the 7.5 floor. A step that
-				// goes below the floor is clamped on the following cycle.
+				// goes below the floor is clamped to it at once.
 				if (_currentObstacleCount >= LevelProgressionThreshold) {
 					// Update current obstacle spacing value
 					if (_spaceBetweenUpAndDownObstacle > LevelProgressionSpaceBetweenUpAndDownObstacleMinValue) {
 						_spaceBetweenUpAndDownObstacle -= LevelProgressionSpaceBetweenUpAndDownObstacleValue;
-					} else if (_spaceBetweenUpAndDownObstacle < LevelProgressionSpaceBetweenUpAndDownObstacleMinValue) {
+					}
+					if (_spaceBetweenUpAndDownObstacle < LevelProgressionSpaceBetweenUpAndDownObstacleMinValue) {
 						_spaceBetweenUpAndDownObstacle = LevelProgressionSpaceBetweenUpAndDownObstacleMinValue;
 					}
 
