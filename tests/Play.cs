@@ -12,19 +12,33 @@ using Xunit;
 /// own.
 /// </summary>
 public static class Play {
-	public static string DataFolder;
+	/// <summary>
+	/// Points the device side at an empty data folder.
+	/// </summary>
+	public static void NewDataFolder() {
+		DataAccessHelper.DataFolder = Directory.CreateTempSubdirectory("PropellerHead").FullName;
+	}
 
 	/// <summary>
-	/// Loads level 1 on a fresh engine and runs until the menu of level 2 has faded in.
+	/// Loads level 1 on a fresh engine, as the start does, and runs its first two frames.
 	/// </summary>
-	public static void StartGame(int width = 1024, int height = 768, string dataFolder = null) {
+	public static void Boot(int width = 1024, int height = 768, bool keepData = false) {
+		if (!keepData) {
+			NewDataFolder();
+		}
 		Engine.Reset();
 		Screen.width = width;
 		Screen.height = height;
-		DataFolder = dataFolder ?? Directory.CreateTempSubdirectory("PropellerHead").FullName;
-		DataAccessHelper.DataFolder = DataFolder;
 		Engine.LevelBuilder = Levels.Build;
 		Application.LoadLevel(1);
+		Engine.Run(2 * Engine.FrameTime);
+	}
+
+	/// <summary>
+	/// Boots and runs until the menu of level 2 has faded in.
+	/// </summary>
+	public static void StartGame(int width = 1024, int height = 768, bool keepData = false) {
+		Boot(width, height, keepData);
 		Engine.Run(1.5f);
 	}
 
@@ -35,6 +49,13 @@ public static class Play {
 		Find<MainMenuController>().PlayButtonSelected();
 		Engine.Run(1f);
 		Tap();
+	}
+
+	/// <summary>
+	/// Holds the head in the sky until the round ends.
+	/// </summary>
+	public static void CrashIntoTheSky() {
+		HoldHeadUntil(() => 7f, () => GameObject.Find("GameOverPanel") != null);
 	}
 
 	public static void Tap() {
@@ -48,6 +69,13 @@ public static class Play {
 
 	public static T Find<T>(string name) where T : Component {
 		return GameObject.Find(name).GetComponent<T>();
+	}
+
+	/// <summary>
+	/// The component on the prefab of that name in the Resources folder.
+	/// </summary>
+	public static T Asset<T>(string name) where T : Component {
+		return ((GameObject)Resources.Load(name, typeof(GameObject))).GetComponent<T>();
 	}
 
 	/// <summary>
