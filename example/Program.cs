@@ -93,7 +93,7 @@ public static class Program {
 	#region Screen
 
 	/// <summary>
-	/// The panels on screen, then the labels and the head's height with the next pillars' gap
+	/// The panels and the ads on screen, then the labels and the head's height with the next pillars' gap
 	/// while a round is on.
 	/// </summary>
 	private static void PrintScreen() {
@@ -103,6 +103,10 @@ public static class Program {
 		}
 		if (Faded("FadePanel")) {
 			shown.Add("Fade");
+		}
+		if (Visible("Advertisement")) {
+			AdvertisementController advertisement = Find<AdvertisementController>("Advertisement");
+			shown.AddRange(advertisement.AdvertisementGameObjects.Where(ad => ad.transform.localPosition.x < advertisement.AdInitialPosition.x && ad.transform.localPosition.x > advertisement.AdEndPosition.x).Select(ad => ad.name));
 		}
 		Console.WriteLine("  on screen: " + string.Join(", ", shown));
 		if (Visible("HUDPanel")) {

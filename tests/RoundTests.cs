@@ -24,6 +24,7 @@ public class RoundTests {
 		Play.RunUntil(() => head.position.y <= -2.9f);
 		Engine.Run(1f);
 		Assert.Equal(-2.9f, head.position.y);
+		Assert.NotNull(GameObject.Find("GameOverPanel"));
 	}
 
 	[Fact]

@@ -24,10 +24,6 @@ namespace UnityEngine {
 		public static Vector3 zero {
 			get { return new Vector3(0f, 0f, 0f); }
 		}
-
-		public override string ToString() {
-			return string.Format("({0:0.00}, {1:0.00}, {2:0.00})", x, y, z);
-		}
 	}
 
 	/// <summary>
