@@ -118,18 +118,24 @@ public static class Program {
 	}
 
 	private static string PropellerHeadAndGap() {
-		Vector3 head = GameObject.Find("PropellerHead").transform.position;
-		string text = string.Format(CultureInfo.InvariantCulture, ", head at y {0:0.00}", head.y);
-		ObstaclePool pool = Find<ObstaclePool>("ObstacleController");
-		List<Obstacle> ahead = pool.GetCurrentObstacles().Select(pillar => pillar.GetComponent<Obstacle>())
-			.Where(pillar => pillar.transform.position.x > head.x - 1f).OrderBy(pillar => pillar.transform.position.x).Take(2).ToList();
-		if (ahead.Count == 2) {
-			float pillarHalfLength = ahead[0].GetComponent<BoxCollider2D>().size.y / 2f;
-			float top = ahead.Max(pillar => pillar.transform.position.y) - pillarHalfLength;
-			float bottom = ahead.Min(pillar => pillar.transform.position.y) + pillarHalfLength;
-			text += string.Format(CultureInfo.InvariantCulture, ", next gap y {0:0.00} to {1:0.00} at x {2:0.00}", bottom, top, ahead[0].transform.position.x);
+		string text = string.Format(CultureInfo.InvariantCulture, ", head at y {0:0.00}", GameObject.Find("PropellerHead").transform.position.y);
+		Obstacle[] pair = NextPair();
+		if (pair.Length == 2) {
+			float pillarHalfLength = pair[0].GetComponent<BoxCollider2D>().size.y / 2f;
+			text += string.Format(CultureInfo.InvariantCulture, ", next gap y {0:0.00} to {1:0.00} at x {2:0.00}",
+				pair[1].transform.position.y + pillarHalfLength, pair[0].transform.position.y - pillarHalfLength, pair[0].transform.position.x);
 		}
 		return text;
+	}
+
+	/// <summary>
+	/// The pillars of the pair nearest to the head that have not passed it, upper one first.
+	/// </summary>
+	public static Obstacle[] NextPair() {
+		float headX = GameObject.Find("PropellerHead").transform.position.x;
+		return Find<ObstaclePool>("ObstacleController").GetCurrentObstacles().Select(pillar => pillar.GetComponent<Obstacle>())
+			.Where(pillar => pillar.transform.position.x > headX - 1f).OrderBy(pillar => pillar.transform.position.x)
+			.Take(2).OrderByDescending(pillar => pillar.transform.position.y).ToArray();
 	}
 
 	private static bool Visible(string name) {

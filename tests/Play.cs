@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using com.jaldemex.PropellerHead;
 using UnityEngine;
 using Xunit;
@@ -101,16 +100,6 @@ public static class Play {
 			Assert.True(waited < seconds, "timed out");
 			Engine.Frame();
 		}
-	}
-
-	/// <summary>
-	/// The pillars of the pair nearest to the head that have not passed it, upper one first.
-	/// </summary>
-	public static Obstacle[] NextPair() {
-		float headX = GameObject.Find("PropellerHead").transform.position.x;
-		return Find<ObstaclePool>("ObstacleController").GetCurrentObstacles().Select(pillar => pillar.GetComponent<Obstacle>())
-			.Where(pillar => pillar.transform.position.x > headX - 1f).OrderBy(pillar => pillar.transform.position.x)
-			.Take(2).OrderByDescending(pillar => pillar.transform.position.y).ToArray();
 	}
 
 	/// <summary>

@@ -39,7 +39,7 @@ public class RoundTests {
 		List<float> gaps = new List<float>();
 
 		Play.StartRound();
-		Obstacle[] first = Play.NextPair();
+		Obstacle[] first = Program.NextPair();
 		Assert.Equal(new[] { 0, 1 }, first.Select(pillar => pillar.Direction));
 		Assert.Equal(180f, first[1].transform.localRotation.eulerAngles.x);
 		float x = first[0].transform.position.x;
@@ -63,16 +63,16 @@ public class RoundTests {
 	public void APillarPassingTheWayPointScoresUntilMeetingTheHeadEndsTheRound() {
 		Play.StartGame();
 		Play.StartRound();
-		Obstacle[] pair = Play.NextPair();
+		Obstacle[] pair = Program.NextPair();
 		float gapMiddle = (pair[0].transform.position.y + pair[1].transform.position.y) / 2f;
 		UILabel score = Play.Find<UILabel>("ScoreLabel");
 
 		string sounds = Play.Output(() => Play.HoldHeadUntil(() => gapMiddle, () => score.text == "1"));
 		Assert.Contains("sound: Point", sounds);
 
-		Play.HoldHeadUntil(() => Play.NextPair()[0].transform.position.y, () => GameObject.Find("GameOverPanel") != null);
+		Play.HoldHeadUntil(() => Program.NextPair()[0].transform.position.y, () => GameObject.Find("GameOverPanel") != null);
 		Assert.Null(GameObject.Find("HUDPanel"));
-		Play.NextPair()[0].transform.position = new Vector3(-1.5f, 8f, 0f);
+		Program.NextPair()[0].transform.position = new Vector3(-1.5f, 8f, 0f);
 		Assert.DoesNotContain("Point", Play.Output(Engine.Frame));
 		Assert.Equal(1, AppController.GetSharedInstance().GameState.CurrentScore);
 	}
@@ -89,10 +89,10 @@ public class RoundTests {
 			Play.CrashIntoTheSky();
 			Assert.NotNull(GameObject.Find("FlashPanel"));
 			Assert.Null(GameObject.Find("HUDPanel"));
-			float pillarX = Play.NextPair()[0].transform.position.x;
+			float pillarX = Program.NextPair()[0].transform.position.x;
 			float footerOffset = footer.GetTextureOffset("_MainTex").x;
 			Engine.Run(3f);
-			Assert.Equal(pillarX, Play.NextPair()[0].transform.position.x);
+			Assert.Equal(pillarX, Program.NextPair()[0].transform.position.x);
 			Assert.Equal(footerOffset, footer.GetTextureOffset("_MainTex").x);
 		});
 
