@@ -200,6 +200,7 @@ public class PropellerHeadController : MonoBehaviour {
 		_landedGround = false;
 		_hitObstacle = false;
 		_hasTriggeredCollision = false;
+		_isTouchDetected = false;
 		StartPropeller ();
 		this.transform.position = InitialPosition;
 

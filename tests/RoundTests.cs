@@ -132,6 +132,9 @@ public class RoundTests {
 	public void PlayAgainClearsThePillarsAndStartsACleanRound() {
 		Play.StartGame();
 		Play.StartRound();
+		// The finger is on the screen when the head crashes and lifts after it.
+		Engine.Tap();
+		Engine.Frame();
 		EndRoundWithScore(3);
 		Material footer = Play.Find<Renderer>("Footer").sharedMaterial;
 		float footerOffset = footer.GetTextureOffset("_MainTex").x;
@@ -148,6 +151,7 @@ public class RoundTests {
 		Assert.Equal(2f, head.position.y);
 		Assert.Equal(0f, head.localRotation.eulerAngles.z);
 		Assert.NotEqual(footerOffset, footer.GetTextureOffset("_MainTex").x);
+		Assert.Contains("sound: Fly", Play.Output(Play.Tap));
 	}
 
 	/// <summary>
