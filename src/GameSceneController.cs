@@ -106,9 +106,8 @@ public class GameSceneController : MonoBehaviour {
 	/// later authentication changes do not reopen the leaderboard.
 	/// </summary>
 	private void OnlineGameManager_AuthenticationChanged(object sender, AuthenticationChangedEventArgs args) {
+		_isUserAuthenticated = args.IsAuthenticated;
 		if (args.IsAuthenticated) {
-			_isUserAuthenticated = true;
-
 			if (_isSignInCalledFromLeaderBoard) {
 				UpdateAndShowLeaderboard();
 				_isSignInCalledFromLeaderBoard = false;
@@ -117,10 +116,12 @@ public class GameSceneController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// After a cancelled sign-in, the next leaderboard tap asks for authentication again.
+	/// After a cancelled sign-in, the next leaderboard tap asks for authentication again, and a
+	/// later sign-in by another route does not open the leaderboard.
 	/// </summary>
 	private void OnlineGameManager_AuthenticationCancelled(object sender, EventArgs args) {
 		_isUserAuthenticated = false;
+		_isSignInCalledFromLeaderBoard = false;
 	}
 
 	/// <summary>
