@@ -44,7 +44,7 @@ using UnityEngine;
 			
 					// The alpha is recorded only when the tween finishes, so a fade broken off
 					// midway leaves the old value.
-					EventDelegate.Add (fadeInTween.onFinished, delegate() {
+					EventDelegate.Set (fadeInTween.onFinished, delegate() {
 							_currentFadeAlpha = 0f;
 							if (disableOnComplete) {
 									fadePanel.SetActive (false);
@@ -63,7 +63,7 @@ using UnityEngine;
 			
 					UITweener fadeOutTween = TweenAlpha.Begin (fadePanel, fadeDuration, 1f);
 			
-					EventDelegate.Add (fadeOutTween.onFinished, delegate() {
+					EventDelegate.Set (fadeOutTween.onFinished, delegate() {
 							_currentFadeAlpha = 1f;
 							if (disableOnComplete) {
 									fadePanel.SetActive (false);

@@ -19,6 +19,14 @@ public class EventDelegate {
 		}
 	}
 
+	/// <summary>
+	/// Replaces the list's handlers with this one.
+	/// </summary>
+	public static void Set(List<EventDelegate> list, Callback callback) {
+		list.Clear();
+		list.Add(new EventDelegate(callback));
+	}
+
 	public static void Remove(List<EventDelegate> list, Callback callback) {
 		list.RemoveAll(eventDelegate => eventDelegate._callback == callback);
 	}
