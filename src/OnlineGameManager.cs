@@ -146,9 +146,9 @@ public class OnlineGameManager : MonoBehaviour {
 		Debug.Log("NotifyGameCenterAuthenticationChanged");
 		// The JSON must match the public field names of BGLocalPlayerDataJson. Only
 		// IsAuthenticated is used here.
-		BGLocalPlayerDataJson uwLocalPlayerData = JsonMapper.ToObject<BGLocalPlayerDataJson>(localPlayerDataJson);
+		BGLocalPlayerDataJson localPlayerData = JsonMapper.ToObject<BGLocalPlayerDataJson>(localPlayerDataJson);
 
-		OnAuthenticationChanged(new AuthenticationChangedEventArgs(uwLocalPlayerData.IsAuthenticated));
+		OnAuthenticationChanged(new AuthenticationChangedEventArgs(localPlayerData.IsAuthenticated));
 	}
 
 	public void NotifyLeaderBoardUpdatedCallback() {

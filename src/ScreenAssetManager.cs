@@ -167,8 +167,8 @@ public class ScreenAssetManager : MonoBehaviour
 						GameObject fontPrefab = (GameObject)Resources.Load (referenceFontName, typeof(GameObject));						
 						UIFont referenceFont = (UIFont)fontPrefab.GetComponent (typeof(UIFont));
 			
-						GameObject fintPrefab = (GameObject)Resources.Load (fontName, typeof(GameObject));						
-						UIFont platformFont = (UIFont)fintPrefab.GetComponent (typeof(UIFont));
+						GameObject platformFontPrefab = (GameObject)Resources.Load (fontName, typeof(GameObject));						
+						UIFont platformFont = (UIFont)platformFontPrefab.GetComponent (typeof(UIFont));
 			
 						Texture fontTexture = (Texture)Resources.Load (atlasName, typeof(Texture2D));
 						platformFont.material.mainTexture = fontTexture;
