@@ -83,6 +83,6 @@ using System.Collections;
 					audio.clip = audioClip;
 					// Started by name so it could be stopped by name; each call starts another
 					// coroutine without stopping earlier ones.
-					StartCoroutine ("PlaySFXAudioAfterSeconds", (float)timeDelay);
+					StartCoroutine ("PlaySFXAudioAfterSeconds", timeDelay);
 			}	
 	}

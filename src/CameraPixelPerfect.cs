@@ -7,6 +7,6 @@ public class CameraPixelPerfect : MonoBehaviour {
     {
         // One world unit covers `floatable` pixels. E.g. a 600 px screen, full rect height and 100
         // give size 3.
-        camera.orthographicSize = (float)Screen.height * (float)gameObject.camera.rect.height / floatable / 2f;
+        camera.orthographicSize = Screen.height * gameObject.camera.rect.height / floatable / 2f;
     }
 }

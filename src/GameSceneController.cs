@@ -130,7 +130,6 @@ public class GameSceneController : MonoBehaviour {
 	/// </summary>
 	private void OnlineGameManager_LeaderBoardUpdated(object sender, EventArgs args) {
 		PlayerStats newPlayerStats = PersistenceManager.GetPlayerStats();
-		newPlayerStats.HighScore = newPlayerStats.HighScore;
 		newPlayerStats.IsSynced = true;
 
 		PersistenceManager.SavePlayerStats(newPlayerStats);

@@ -54,10 +54,8 @@ public class ObstaclePool : MonoBehaviour {
 	private GameObject GetObstacleGameObject(int direction) {
 		// Is there an obstacle in free list?
 		if (_freeObstacleList.Count > 0) {
-			GameObject obstacleGameObject = null;
-
 			// Get from free list
-			obstacleGameObject = _freeObstacleList[0];
+			GameObject obstacleGameObject = _freeObstacleList[0];
 
 			// Add to used list
 			_usedObstacleList.Add(obstacleGameObject);
@@ -77,11 +75,9 @@ public class ObstaclePool : MonoBehaviour {
 
 		} else {
 			// If free list doesn't contain any obstacles that can be reused then instantiate
-			GameObject obstacleGameObject = null;
-
 			// New pillars are instantiated only when the free list is empty, so the pool grows to
 			// the peak number of pillars on screen.
-			obstacleGameObject = (GameObject)UnityEngine.Object.Instantiate(ObstaclePrefab);
+			GameObject obstacleGameObject = (GameObject)UnityEngine.Object.Instantiate(ObstaclePrefab);
 
 			// Up going pillars need to be flipped
 			if (direction == 1) {
@@ -90,7 +86,7 @@ public class ObstaclePool : MonoBehaviour {
 
 			Obstacle obstacle = (Obstacle)obstacleGameObject.GetComponent(typeof(Obstacle));
 			obstacle.Direction = direction;
-			obstacle.ObstacleMovedOffScreen += new EventHandler<EventArgs>(Obstacle_ObstacleMovedOffScreen);
+			obstacle.ObstacleMovedOffScreen += Obstacle_ObstacleMovedOffScreen;
 
 			// Add to used list
 			_usedObstacleList.Add(obstacleGameObject);

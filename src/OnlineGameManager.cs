@@ -113,7 +113,6 @@ public class OnlineGameManager : MonoBehaviour {
 		phPlayerStats.highScore = playerStats.HighScore;
 		phPlayerStats.isSynced = playerStats.IsSynced;
 
-		int score = playerStats.HighScore;
 		string phPlayerStatsJson = JsonMapper.ToJson(phPlayerStats);
 
 		AndroidJavaObject androidJNIWrapper = new AndroidJavaObject("com.jaldemex.PropellerHead.OnlineGameManager");
