@@ -36,9 +36,9 @@ public class ObstaclePool : MonoBehaviour {
 			GameObject obstacleGameObject = obstacle.gameObject;
 
 			// Up going pillars needs to be flipped
-			if (obstacle.Direction == 1) {
+			if (obstacle.Direction == (int)ObstacleDirection.Up) {
 				obstacleGameObject.transform.Rotate(-180, 0, 0);
-				obstacle.Direction = 0;
+				obstacle.Direction = (int)ObstacleDirection.Down;
 			}
 
 			// Pillar reached end of screen. Cache back to free list
@@ -64,7 +64,7 @@ public class ObstaclePool : MonoBehaviour {
 			_freeObstacleList.Remove(obstacleGameObject);
 
 			// Up going pillars need to be flipped
-			if (direction == 1) {
+			if (direction == (int)ObstacleDirection.Up) {
 				obstacleGameObject.transform.Rotate(180, 0, 0);
 			}
 
@@ -80,7 +80,7 @@ public class ObstaclePool : MonoBehaviour {
 			GameObject obstacleGameObject = (GameObject)UnityEngine.Object.Instantiate(ObstaclePrefab);
 
 			// Up going pillars need to be flipped
-			if (direction == 1) {
+			if (direction == (int)ObstacleDirection.Up) {
 				obstacleGameObject.transform.Rotate(180, 0, 0);
 			}
 

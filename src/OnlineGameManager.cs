@@ -39,11 +39,11 @@ public class OnlineGameManager : MonoBehaviour {
 	/// </summary>
 	private void OnLevelWasLoaded(int level) {
 		switch (level) {
-		case 1 :
+		case (int)Scene.SplashScene :
 			_currentScene = Scene.SplashScene;
 			break;
 			
-		case 2 :
+		case (int)Scene.GameScene :
 			_currentScene = Scene.GameScene;
 			break;
 		}

@@ -158,7 +158,7 @@ public class ScreenAssetManager : MonoBehaviour
 						resolutionToUse = UIScreenResolution.iPad;
 				}
 		
-				for (int i = 1; i <= 2; i++) {
+				for (int i = (int)ScreenFont.PropellerHead60; i <= (int)ScreenFont.PropellerHead86; i++) {
 						ScreenFont currentFont = (ScreenFont)i;
 						string referenceFontName = currentFont + "ReferenceFont";
 						string fontName = currentFont.ToString () + resolutionToUse + "Font";

@@ -29,7 +29,7 @@ public static class Play {
 		Screen.width = width;
 		Screen.height = height;
 		Engine.LevelBuilder = Levels.Build;
-		Application.LoadLevel(1);
+		Application.LoadLevel((int)Scene.SplashScene);
 		Engine.Run(2 * Engine.FrameTime);
 	}
 

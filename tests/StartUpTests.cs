@@ -47,7 +47,7 @@ public class StartUpTests {
 			Assert.Equal(font + resolution + "Atlas", fontReplacement.material.mainTexture.name);
 		}
 
-		Application.LoadLevel(1);
+		Application.LoadLevel((int)Scene.SplashScene);
 		Engine.Frame();
 
 		Assert.Null(atlas.spriteMaterial.mainTexture);
