@@ -35,14 +35,13 @@ public class ObstacleController : MonoBehaviour {
 			// Time accumulates only while running, so paused frames do not count toward the
 			// interval.
 			if (_currentTime - _lastObstacleInitializedTime > _timeIntervalBetweenObstacles) {
-				Obstacle obstacle = null;
 				float upperOffset = UnityEngine.Random.Range(6.2f, 9.5f);
 				// The lower pillar sits a fixed gap below the upper one. For example, with an
 				// upper offset of 8.0 and a gap of 8.0, the lower offset is 0.0.
 				float lowerOffset = upperOffset - _spaceBetweenUpAndDownObstacle;
 				
 				GameObject obstacleDownGameObject = ObstaclePool.GetObstacleDownGameObject();
-				obstacle = (Obstacle)obstacleDownGameObject.GetComponent(typeof(Obstacle));
+				Obstacle obstacle = (Obstacle)obstacleDownGameObject.GetComponent(typeof(Obstacle));
 				obstacle.StartPosition = ObstacleInitialPosition;
 				obstacle.EndPosition = ObstacleEndPosition;
 				obstacle.OffsetFromScreenCenter = upperOffset;
@@ -108,10 +107,9 @@ public class ObstacleController : MonoBehaviour {
 	public void StopObstacleGeneration() {
 		_isRunning = false;
 
-		Obstacle obstacle = null;
 		List<GameObject> obstacleList = ObstaclePool.GetCurrentObstacles();
 		foreach (GameObject eachObstacle in obstacleList) {
-			obstacle = (Obstacle)eachObstacle.GetComponent(typeof(Obstacle));
+			Obstacle obstacle = (Obstacle)eachObstacle.GetComponent(typeof(Obstacle));
 			obstacle.StopMoving();
 		}
 	}
